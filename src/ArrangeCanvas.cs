@@ -1,7 +1,6 @@
 namespace Dorlalix.P5.Silverlight.Controls
 {
     using System.Windows.Controls;
-    using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows;
 

@@ -3,7 +3,6 @@ namespace Dorlalix.P5.Silverlight.Controls.Animations
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
     using System.Windows.Media.Animation;
 
     using Dorlalix.P5.Silverlight.Controls.ChartHolder;

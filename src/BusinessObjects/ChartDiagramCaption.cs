@@ -4,7 +4,6 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Xml.Linq;
 

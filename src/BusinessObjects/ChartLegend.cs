@@ -6,7 +6,6 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Documents;
-	using System.Windows.Ink;
 	using System.Windows.Media.Animation;
 
 	using Dorlalix.P5.Silverlight.Controls.Animations;
