@@ -418,9 +418,8 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 			foreach (ChartSerie cs in m_Series)
 			{
 				string title = cs.NodeElement.AttributeValue("title");
-				// A series that has points gets one tooltip per point, and the series title is not
-				// used for them. The whole series element only gets the title when it has no
-				// points.
+				// A series that has points gets one tooltip per point. The whole series element only
+				// gets the title when it has no points.
 				if (!AddSeriePointTooltips(cs.NodeElement, title))
 					SetTooltip(cs.FrameworkElement, title);
 				//Назначем подсказку в легенду
@@ -486,7 +485,7 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 			foreach (XElement point in points)
 			{
 				SetTooltip(point.AttributeValue("name"),
-						   point.AttributeValue("title"));
+						   GetCollectedText(SerieTooltipText, point.AttributeValue("title")));
 				result = true;
 			}
 

@@ -254,7 +254,11 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 					
 				}
 				else
+				{
 					m_TextBlock = new TextBlock() { Text = text };
+					m_WrappingControl = new Canvas();
+					m_WrappingControl.Children.Add(m_TextBlock);
+				}
 
 
 				// This is the same deferred canvas sizing as in the plain-text constructor.
@@ -287,7 +291,7 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 				Grid.SetColumn(m_WrappingControl, 0);
 				Grid.SetRowSpan(m_WrappingControl, 2);
 
-				if (style.BaseLineAlignment != null)
+				if (style != null && style.BaseLineAlignment != null)
 					Alignment = style.BaseLineAlignment.Value;				
 			}
 
