@@ -14,8 +14,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 	{
 		static ChartEffectManager Bind(out Canvas chart, string chartXml = ChartXml)
 		{
-			ToolTip toolTip;
-			return BindStandardChart(out chart, out toolTip, chartXml);
+			return BindStandardChart(out chart, out ToolTip toolTip, chartXml);
 		}
 
 		static T At<T>(FrameworkElement element, int index) where T : Transform
@@ -31,8 +30,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void PlaysEveryCollectionToItsFinalValues()
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart);
+			ChartEffectManager manager = Bind(out Canvas chart);
 			int completed = 0;
 			manager.AnimationComplete += (sender, e) => completed++;
 			foreach (ChartAnimationsCollectionBase collection in SettingsTests.ReadAll(manager, SettingsTests.Settings))
@@ -69,8 +67,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void EachEffectDrivesItsOwnTransformAtTheNextIndex()
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart);
+			ChartEffectManager manager = Bind(out Canvas chart);
 			FrameworkElement title = manager.Find("Title");
 			foreach (ChartEffectAnimation effect in new[] { ChartEffectAnimation.GrowingDown, ChartEffectAnimation.GrowingRight,
 				ChartEffectAnimation.MovementUp, ChartEffectAnimation.CounterClockwiseTurn, ChartEffectAnimation.OpacityIncreasing })
@@ -89,8 +86,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[InlineData("lefttoright", 1, 1, 0, 0, 151)]
 		public void GrowingUpStartsFromTheZeroCoordinateOrTheBoundsAlongTheOrientation(string orientation, int serie, double scaleX, double scaleY, double centerX, double centerY)
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart, ChartXml.Replace("lefttoright", orientation));
+			ChartEffectManager manager = Bind(out Canvas chart, ChartXml.Replace("lefttoright", orientation));
 
 			manager.AddSeriesAnimation(ChartEffectAnimation.GrowingUp, serie, 0, 100);
 
@@ -107,8 +103,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[InlineData("Bars", ChartEffectAnimation.ShowLeft, null)]
 		public void ShowUncoversTheClipOnLinesChartsAndFadesElsewhere(string chartType, ChartEffectAnimation effect, double? centerX)
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart, ChartXml.Replace("'Bars'", "'" + chartType + "'"));
+			ChartEffectManager manager = Bind(out Canvas chart, ChartXml.Replace("'Bars'", "'" + chartType + "'"));
 			FrameworkElement line = manager.Find("S1");
 
 			manager.AddSeriesAnimation(effect, 1, 0, 100);
@@ -124,8 +119,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void TurnsFadeSeriesAndAxesAndSkipAnElementWithoutChildren()
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart);
+			ChartEffectManager manager = Bind(out Canvas chart);
 
 			manager.AddSeriesAnimation(ChartEffectAnimation.ClockwiseTurn, 0, 0, 100);
 			manager.AddAxisAnimation(AxisTypes.Value, ChartEffectAnimation.CounterClockwiseTurn, 0, 100);
@@ -139,8 +133,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void ASecondFadeOnOneElementAddsNothing()
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart);
+			ChartEffectManager manager = Bind(out Canvas chart);
 
 			manager.AddLegendAnimation(ChartEffectAnimation.OpacityIncreasing, 0, 100);
 			manager.AddLegendAnimation(ChartEffectAnimation.ShowLeft, 500, 100);
@@ -151,8 +144,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void StartAnimationIsFalseWithNothingToPlay()
 		{
-			Canvas chart;
-			ChartEffectManager manager = Bind(out chart);
+			ChartEffectManager manager = Bind(out Canvas chart);
 			int completed = 0;
 			manager.AnimationComplete += (sender, e) => completed++;
 

@@ -13,9 +13,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 	{
 		static ChartEffectManager Bind(string chartXml)
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			return BindStandardChart(out chart, out toolTip, chartXml);
+			return BindStandardChart(out Canvas chart, out ToolTip toolTip, chartXml);
 		}
 
 		[Fact]

@@ -19,9 +19,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void HoveringShowsTitlesAboveThePointerAndLeavingHides()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			var manager = BindStandardChart(out chart, out toolTip);
+			var manager = BindStandardChart(out Canvas chart, out ToolTip toolTip);
 			manager.AddTooltips();
 
 			HostMouse.Enter(manager.Find("S0P0"), new Point(65, 150));
@@ -43,9 +41,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void TheToolTipStaysInsideItsArrangeCanvasAndHidesWithoutContent()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			var manager = BindStandardChart(out chart, out toolTip);
+			var manager = BindStandardChart(out Canvas chart, out ToolTip toolTip);
 			manager.AddTooltips();
 
 			HostMouse.Enter(manager.Find("S1"), new Point(398, 4));
@@ -61,9 +57,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void ClickingAListedSeriesOrItsLegendItemRaisesSerieClicked()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			var manager = BindStandardChart(out chart, out toolTip);
+			var manager = BindStandardChart(out Canvas chart, out ToolTip toolTip);
 			var clicks = new List<string>();
 			manager.SerieClicked += (sender, e) => clicks.Add(e.SerieIndex + " " + e.Url);
 			manager.ClickableSeries = new[] { 1 };
@@ -81,9 +75,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void AnEmptyClickUrlGivesAnEmptyUrl()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			var manager = BindStandardChart(out chart, out toolTip);
+			var manager = BindStandardChart(out Canvas chart, out ToolTip toolTip);
 			SerieClickedEventArgs clicked = null;
 			manager.SerieClicked += (sender, e) => clicked = e;
 			manager.ClickableSeries = new[] { 0 };
@@ -99,9 +91,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void HoveringASeriesOrItsLegendItemHighlightsBoth()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			var manager = BindStandardChart(out chart, out toolTip);
+			var manager = BindStandardChart(out Canvas chart, out ToolTip toolTip);
 			manager.AddHighLightings();
 
 			HostMouse.Enter(manager.Find("Leg1"), new Point(360, 45));

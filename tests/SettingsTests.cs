@@ -45,9 +45,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void EachCollectionReadsItsSection()
 		{
-			Canvas chart;
-			ToolTip toolTip;
-			ChartAnimationsCollectionBase[] all = ReadAll(BindStandardChart(out chart, out toolTip), Settings);
+			ChartAnimationsCollectionBase[] all = ReadAll(BindStandardChart(out Canvas chart, out ToolTip toolTip), Settings);
 
 			Assert.Equal(
 				new[] { "GrowingUp 200 800", "MovementUp 100 500", "GrowingDown 0 400", "MovementLeft 300 1500", "OpacityIncreasing 0 450",

@@ -44,9 +44,8 @@ namespace System.Windows.Media.Animation
 
 	public struct KeyTime
 	{
-		public static KeyTime FromTimeSpan(TimeSpan timeSpan) { return new KeyTime { TimeSpan = timeSpan }; }
-
-		public TimeSpan TimeSpan { get; private set; }
+		/// <summary>There is no clock here, so the time is not kept.</summary>
+		public static KeyTime FromTimeSpan(TimeSpan timeSpan) { return new KeyTime(); }
 	}
 
 	public class Storyboard : Timeline
@@ -61,7 +60,7 @@ namespace System.Windows.Media.Animation
 
 		public static void SetTargetProperty(Timeline timeline, PropertyPath path) { timeline.SetAttached("Storyboard.TargetProperty", path); }
 
-		public static PropertyPath GetTargetProperty(Timeline timeline) { return (PropertyPath)timeline.GetAttached("Storyboard.TargetProperty", null); }
+		static PropertyPath GetTargetProperty(Timeline timeline) { return (PropertyPath)timeline.GetAttached("Storyboard.TargetProperty", null); }
 
 		/// <summary>With no clock, every animation goes at once to its end value; then Completed is raised.</summary>
 		public void Begin()

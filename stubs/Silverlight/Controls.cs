@@ -68,7 +68,6 @@ namespace System.Windows.Controls
 
 		public static int GetRow(UIElement element) { return (int)element.GetAttached("Grid.Row", 0); }
 		public static void SetRow(UIElement element, int value) { element.SetAttached("Grid.Row", value); }
-		public static int GetColumn(UIElement element) { return (int)element.GetAttached("Grid.Column", 0); }
 		public static void SetColumn(UIElement element, int value) { element.SetAttached("Grid.Column", value); }
 		public static int GetRowSpan(UIElement element) { return (int)element.GetAttached("Grid.RowSpan", 1); }
 		public static void SetRowSpan(UIElement element, int value) { element.SetAttached("Grid.RowSpan", value); }

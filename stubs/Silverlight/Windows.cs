@@ -114,7 +114,7 @@ namespace System.Windows
 			ActualHeight = finalSize.Height;
 			ArrangeOverride(finalSize);
 			if (previous != finalSize && SizeChanged != null)
-				SizeChanged(this, new SizeChangedEventArgs(previous, finalSize));
+				SizeChanged(this, new SizeChangedEventArgs(finalSize));
 		}
 
 		Size Explicit(Size size)
@@ -207,13 +207,8 @@ namespace System.Windows
 
 	public class SizeChangedEventArgs : EventArgs
 	{
-		public SizeChangedEventArgs(Size previousSize, Size newSize)
-		{
-			PreviousSize = previousSize;
-			NewSize = newSize;
-		}
+		public SizeChangedEventArgs(Size newSize) { NewSize = newSize; }
 
-		public Size PreviousSize { get; }
 		public Size NewSize { get; }
 	}
 
