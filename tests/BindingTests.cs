@@ -46,6 +46,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 			Assert.Equal(AxisTypes.Category, category.AxisType);
 			Assert.Equal(new Rect(40, 220, 300, 0), category.Bounds);
 			Assert.Equal("GridX", category.Grid.Name);
+			Assert.Equal(new Rect(40, 20, 300, 200), category.GridBounds);
 			Assert.Equal(new Rect(40, 220, 300, 4), Assert.Single(category.Labels).Bounds);
 			Assert.Equal(new Rect(60, 225, 10, 12), Assert.Single(category.Headers).Bounds);
 			Assert.Equal(new Rect(0, 0, 60, 15), category.Caption.Bounds);
@@ -73,13 +74,18 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 		[Fact]
 		public void ASeriesWithoutIndexTakesItsPositionAndReadsTypeAndZero()
 		{
-			ChartEffectManager manager = Bind("<chart><serie name='S1' index='5' serie_type='area' zero_coord='12.5'/><serie name='S0'/></chart>");
+			ChartEffectManager manager = Bind("<chart><serie name='S1' index='5' serie_type='area' zero_coord='12.5'/><serie name='S0'><marker/></serie></chart>");
 
 			Assert.Equal(new[] { 5, 1 }, manager.Series.Select(x => x.Index));
 			Assert.Equal(SeriesChartType.Area, manager.Series[0].SerieType);
 			Assert.Equal(12.5, manager.Series[0].ZeroCordinate);
 			Assert.Null(manager.Series[1].SerieType);
 			Assert.Null(manager.Series[1].ZeroCordinate);
+
+			// S0 has no drawing named S0Markers, so it has no markers and still animates.
+			Assert.Null(manager.Series[1].Markers);
+			manager.AddSeriesAnimation(ChartEffectAnimation.GrowingUp, 1, 0, 100);
+			Assert.True(manager.StartAnimation());
 		}
 
 		[Fact]

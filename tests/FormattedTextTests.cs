@@ -54,6 +54,11 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 			Assert.Equal(100, clone.Width);
 			Assert.Equal(new[] { "Revenue grew ", "12%", "to 3.4 m", "2" }, clone.Children.Select(x => TextOf(x).Text));
 			Assert.Equal(FontWeights.Bold, TextOf(clone.Children[1]).FontWeight);
+
+			// New markup replaces the old pieces; justified lines start at the left edge.
+			block.SetFormattedText("<TextBlock FontSize='10' Width='100' TextAlignment='Justify'>new</TextBlock>");
+			Layout(block);
+			Assert.Equal(new Rect(0, 0, 15, 12), Slot(block.Children.Single()));
 		}
 
 		[Fact]
@@ -105,6 +110,9 @@ namespace Dorlalix.P5.Silverlight.Controls.Tests
 
 			Assert.Equal("Revenue <b>", TextOf(block.Children.Single()).Text);
 			Assert.Equal("Revenue <b>", TextOf(clone.Children.Single()).Text);
+
+			block.SetFormattedText("<TextBlock>up <Run>12%</TextBlock>");
+			Assert.Equal("<TextBlock>up <Run>12%</TextBlock>", TextOf(block.Children.Single()).Text);
 		}
 
 		[Theory]

@@ -70,13 +70,12 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
 				m_Grid = value;
 				if (value != null)
 				{
-					// The second point is built from the width and height, not from left + width,
-					// so this Rect spans from the origin of the left/top point to the point at
-					// (width, height). A grid at (10,10) of size 100x50 gives a Rect from (10,10)
-					// to (100,50).
+					// The Rect starts at the grid's left/top point and takes its width and height
+					// as its size. A grid at (10,10) of size 100x50 gives a Rect from (10,10)
+					// to (110,60).
 					GridBounds = new Rect(
 						new Point(Canvas.GetLeft(value), Canvas.GetTop(value)),
-						new Point(Math.Max(double.IsNaN(value.ActualWidth) ? 0 : value.ActualWidth,
+						new Size(Math.Max(double.IsNaN(value.ActualWidth) ? 0 : value.ActualWidth,
 						double.IsNaN(value.Width) ? 0 : value.Width),
 						Math.Max(double.IsNaN(value.ActualHeight) ? 0 : value.ActualHeight,
 						double.IsNaN(value.Height) ? 0 : value.Height)));

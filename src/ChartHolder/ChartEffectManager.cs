@@ -191,9 +191,10 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 					if ((markerElem = serie.Element("marker")) != null)
 					{
 						// The marker drawing is found by a naming rule: the series element's name
-						// followed by "Markers".
+						// followed by "Markers". Without that drawing the series has no markers.
 						FrameworkElement elem = GetContaineredObjectByName(String.Format("{0}Markers", fe.Name));
-						cs.Markers = new ChartSerieMarkers(elem, markerElem);
+						if (elem != null)
+							cs.Markers = new ChartSerieMarkers(elem, markerElem);
 					}
 
 					//Подписи точек

@@ -462,6 +462,9 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 			if (string.IsNullOrEmpty(fText))
 				return;
 
+			// New markup replaces the pieces of the previous text.
+			Children.Clear();
+
 			using (var stringReader = new StringReader(fText))
 			{
 				// The markup must have a TextBlock root element. Run elements inside it carry
@@ -507,9 +510,10 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 							if (!string.IsNullOrEmpty(xmlReader.GetAttribute("Height")))
 								this.Height = Double.Parse(xmlReader.GetAttribute("Height"), CultureInfo.InvariantCulture);
 
-							// Выравниваем строку в элементе.
+							// Выравниваем строку в элементе. Justified lines are laid out from the left edge.
 							if (m_MainTextStyle.TextAlignment != null)
-								HorizontalContentAlignment = (HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment),
+								HorizontalContentAlignment = m_MainTextStyle.TextAlignment.Value == TextAlignment.Justify ?
+									HorizontalAlignment.Stretch : (HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment),
 									m_MainTextStyle.TextAlignment.Value.ToString(), true);
 						}
 
@@ -518,9 +522,10 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 							break;
 
 						// Достигли запуска создания вложенного объекта.
+						// An empty Run has no end element, so the main style stays in force after it.
 						if ((xmlReader.NodeType == XmlNodeType.Element) && (xmlReader.Name == typeof(Run).Name))
 							// Добавляем список установленных стилей.
-							style = m_MainTextStyle.Add(GetStyle(xmlReader));
+							style = xmlReader.IsEmptyElement ? m_MainTextStyle : m_MainTextStyle.Add(GetStyle(xmlReader));
 
 						// Property-element syntax such as TextBlock.TextDecorations or
 						// Run.TextDecorations is read here. The helper methods consume the reader
@@ -585,9 +590,10 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 				}
 				catch (XmlException)
 				{
-					// Only XML syntax errors fall back to the raw string. Items added before the
-					// error stay in Children. Bad attribute values raise other exceptions, which
+					// Only XML syntax errors fall back to the raw string, which replaces the items
+					// added before the error. Bad attribute values raise other exceptions, which
 					// propagate to the caller.
+					Children.Clear();
 					Children.Add(new ExtendedTextBlockItem(fText.TrimStart(' ')));
 				}
 			}

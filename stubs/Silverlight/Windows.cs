@@ -220,7 +220,7 @@ namespace System.Windows
 
 	public enum HorizontalAlignment { Left, Center, Right, Stretch }
 
-	public enum TextAlignment { Center, Left, Right }
+	public enum TextAlignment { Center, Left, Right, Justify }
 
 	public enum TextWrapping { NoWrap, Wrap }
 
