@@ -79,12 +79,12 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 		/// The order matters. Named XAML objects are indexed first, because every later step looks
 		/// up drawings by the name given in the XML.
 		/// </summary>
-		public ChartEffectManager(string CharkWorkXml, Panel XamlContainer, ToolTip ToolTip)
+		public ChartEffectManager(string ChartWorkXml, Panel XamlContainer, ToolTip ToolTip)
 		{
 			m_OpacityElements = new List<FrameworkElement>();
 
 			m_Tooltip = ToolTip;
-			m_Document = XDocument.Parse(CharkWorkXml);
+			m_Document = XDocument.Parse(ChartWorkXml);
 			m_XamlContainer = XamlContainer;
 			SearchForNamedObjects(XamlContainer);
 			InitDgm();
@@ -134,9 +134,9 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 							m_ChartType = ChartType.Undefined;
 						}
 					//Заполняем ориентацию
-					string chartOrintation = dgm.AttributeValue("orientation");
-					if (chartOrintation != null)
-						switch (chartOrintation.ToLower())
+					string chartOrientation = dgm.AttributeValue("orientation");
+					if (chartOrientation != null)
+						switch (chartOrientation.ToLower())
 						{
 							// "lefttoright" sets Vertical and "uptodown" sets Horizontal. The
 							// animation code relies on this mapping.
@@ -178,9 +178,9 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 				if (fe != null)
 				{
 					// A series with no index attribute gets its position in the list as its index.
-					int Findex = -1;
-					serie.AttributeValue("index", ref Findex);
-					ChartSerie cs = new ChartSerie(fe, serie, Findex == -1 ? m_Series.Count : Findex);
+					int index = -1;
+					serie.AttributeValue("index", ref index);
+					ChartSerie cs = new ChartSerie(fe, serie, index == -1 ? m_Series.Count : index);
 					if (serie.Attribute("serie_type") != null)
 						cs.SerieType = (SeriesChartType)Enum.Parse(typeof(SeriesChartType), serie.Attribute("serie_type").Value, true);
 					if (!String.IsNullOrEmpty(serie.AttributeValue("zero_coord")))
@@ -201,11 +201,11 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 					foreach (XElement pointElem in serie.Elements("point"))
 						{
 
-							XElement errorLabel = pointElem.Element("label");
-							if (errorLabel != null)
+							XElement labelElem = pointElem.Element("label");
+							if (labelElem != null)
 							{
-								FrameworkElement errorLabelElement = GetContaineredObjectByName(errorLabel);
-								cs.Labels.Add(new ChartSerieLabel(errorLabelElement, errorLabel));
+								FrameworkElement labelElement = GetContaineredObjectByName(labelElem);
+								cs.Labels.Add(new ChartSerieLabel(labelElement, labelElem));
 							}
 						}
 				}
@@ -214,15 +214,14 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 			if (Legends == null)
 				Legends = new List<ChartLegend>();
 
-			series = m_Document.Descendants("legend");
-			foreach (XElement serie in series)
+			foreach (XElement legendElem in m_Document.Descendants("legend"))
 			{
-				FrameworkElement fe = GetContaineredObjectByName(serie);
+				FrameworkElement fe = GetContaineredObjectByName(legendElem);
 				if (fe != null)
 				{
-					ChartLegend leg = new ChartLegend(fe, serie);
+					ChartLegend leg = new ChartLegend(fe, legendElem);
 					Legends.Add(leg);
-					IEnumerable<XElement> items = serie.Descendants("item");
+					IEnumerable<XElement> items = legendElem.Descendants("item");
 					foreach (XElement item in items)
 					{
 						FrameworkElement itemFe = GetContaineredObjectByName(item);
@@ -246,10 +245,9 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 				}
 			}
 			//Оси
-			series = m_Document.Descendants("axis");
 			if (Axises == null)
 				Axises = new List<ChartAxis>();
-			foreach (XElement axis in series)
+			foreach (XElement axis in m_Document.Descendants("axis"))
 			{
 				FrameworkElement linefe = null;
 				// The drawing of an axis is expected to be a Canvas; any other type throws on this
@@ -286,8 +284,8 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 						XElement ticks = axis.Element("ticks");
 						if (ticks != null)
 						{
-							FrameworkElement tricksElment = GetContaineredObjectByName(ticks);
-							axis_cs.Labels.Add(new ChartAxisLabel(tricksElment, ticks));
+							FrameworkElement ticksElement = GetContaineredObjectByName(ticks);
+							axis_cs.Labels.Add(new ChartAxisLabel(ticksElement, ticks));
 						}
 
 						//Заголовки
@@ -440,13 +438,13 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 
 			if (string.IsNullOrEmpty(TooltipText))
 				return;
-			TextBlock tools = new TextBlock();
+			TextBlock tooltipContent = new TextBlock();
 			if(ToolTipStyle!=null)
-				tools .Style =ToolTipStyle;
-			tools.Text = TooltipText;
+				tooltipContent.Style =ToolTipStyle;
+			tooltipContent.Text = TooltipText;
 			// The tooltip element is a dictionary key, so calling this twice for the same element
 			// throws.
-			m_Tooltips.Add(element, tools);
+			m_Tooltips.Add(element, tooltipContent);
 			element.MouseEnter += (sender, e) =>
 			{
 				// Each handler looks up its own tooltip content through the sender, so one shared
