@@ -39,24 +39,24 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
             {
                 Panel panel = frameworkElement as Panel;
                 List<FrameworkElement> allChildren = panel.GetAllChildren();
-                List<Path> paths = allChildren.Where<FrameworkElement>((FrameworkElement x) => x is Path).Cast<Path>().ToList<Path>();
-                List<Line> lines = allChildren.Where<FrameworkElement>((FrameworkElement x) => x is Line).Cast<Line>().ToList<Line>();
+                List<Path> paths = allChildren.Where(x => x is Path).Cast<Path>().ToList();
+                List<Line> lines = allChildren.Where(x => x is Line).Cast<Line>().ToList();
 
                 // Starts from Rect.Empty so that the first shape sets the rectangle and every
                 // later one is added by Union.
-                Rect elemntRect = Rect.Empty;
+                Rect elementRect = Rect.Empty;
                 foreach (var path in paths)
                 {
-                    if (elemntRect.IsEmpty)
+                    if (elementRect.IsEmpty)
                     {
                         // Grows the geometry bounds by the stroke thickness on every side. Bounds
                         // (10,10,50,20) with a stroke of 2 give (8,8,54,24).
-                        elemntRect = new Rect(path.Data.Bounds.Left - path.StrokeThickness, path.Data.Bounds.Top - path.StrokeThickness, path.Data.Bounds.Width + (path.StrokeThickness * 2), path.Data.Bounds.Height + (path.StrokeThickness * 2));
+                        elementRect = new Rect(path.Data.Bounds.Left - path.StrokeThickness, path.Data.Bounds.Top - path.StrokeThickness, path.Data.Bounds.Width + (path.StrokeThickness * 2), path.Data.Bounds.Height + (path.StrokeThickness * 2));
                     }
                     else
                     {
-                        Rect elementPath = new Rect(path.Data.Bounds.Left - path.StrokeThickness, path.Data.Bounds.Top - path.StrokeThickness, path.Data.Bounds.Width + (path.StrokeThickness * 2), path.Data.Bounds.Height + (path.StrokeThickness * 2));
-                        elemntRect.Union(elementPath);
+                        Rect pathRect = new Rect(path.Data.Bounds.Left - path.StrokeThickness, path.Data.Bounds.Top - path.StrokeThickness, path.Data.Bounds.Width + (path.StrokeThickness * 2), path.Data.Bounds.Height + (path.StrokeThickness * 2));
+                        elementRect.Union(pathRect);
                     }
                 }
 
@@ -64,36 +64,34 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
                 {
                     // A line has no geometry bounds, so its rectangle is built from its end points
                     // in whichever order they are given.
-                    if (elemntRect.IsEmpty)
+                    if (elementRect.IsEmpty)
                     {
-                        double x2 = 0.0;
-                        double y2 = 0.0;
-                        double left = 0.0;
-                        double top = 0.0;
+                        double lineX = 0.0;
+                        double lineY = 0.0;
+                        double lineWidth = 0.0;
+                        double lineHeight = 0.0;
+                        // X1=30, X2=10 and stroke 1 give x=9 and width=22.
                         if (line.X1 <= line.X2)
                         {
-                            // Here x2 and y2 hold the left and top edges, and left and top hold
-                            // the width and height. X1=30, X2=10 and stroke 1 give x=9 and
-                            // width=22.
-                            x2 = line.X1 - line.StrokeThickness;
-                            left = (line.X2 - line.X1) + (2 * line.StrokeThickness);
+                            lineX = line.X1 - line.StrokeThickness;
+                            lineWidth = (line.X2 - line.X1) + (2 * line.StrokeThickness);
                         }
                         else
                         {
-                            x2 = line.X2 - line.StrokeThickness;
-                            left = (line.X1 - line.X2) + (2 * line.StrokeThickness);
+                            lineX = line.X2 - line.StrokeThickness;
+                            lineWidth = (line.X1 - line.X2) + (2 * line.StrokeThickness);
                         }
                         if (line.Y1 <= line.Y2)
                         {
-                            y2 = line.Y1 - line.StrokeThickness;
-                            top = line.Y2 - line.Y1 + (2 * line.StrokeThickness);
+                            lineY = line.Y1 - line.StrokeThickness;
+                            lineHeight = line.Y2 - line.Y1 + (2 * line.StrokeThickness);
                         }
                         else
                         {
-                            y2 = line.Y2 - line.StrokeThickness;
-                            top = line.Y1 - line.Y2 + (2 * line.StrokeThickness);
+                            lineY = line.Y2 - line.StrokeThickness;
+                            lineHeight = line.Y1 - line.Y2 + (2 * line.StrokeThickness);
                         }
-                        elemntRect = new Rect(x2, y2, left, top);
+                        elementRect = new Rect(lineX, lineY, lineWidth, lineHeight);
                     }
                     else
                     {
@@ -122,13 +120,13 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
                             lineY = line.Y2 - line.StrokeThickness;
                             lineHeight = line.Y1 - line.Y2 + (2 * line.StrokeThickness);
                         }
-                        Rect rr = new Rect(lineX, lineY, lineWidth, lineHeight);
-                        elemntRect.Union(rr);
+                        Rect lineRect = new Rect(lineX, lineY, lineWidth, lineHeight);
+                        elementRect.Union(lineRect);
                     }
                 }
                 // Replaces the base bounds even when no shapes were found, and then Bounds is
                 // Rect.Empty.
-                Bounds = elemntRect;
+                Bounds = elementRect;
             }
             if (!Bounds.IsEmpty)
             {

@@ -35,8 +35,7 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
 					// empty.
 					if (r.IsEmpty)
 					{
-						Rect t = p.Data.Bounds;
-						r = new Rect(t.Left, p.Data.Bounds.Top, p.Data.Bounds.Width, p.Data.Bounds.Height);
+						r = new Rect(p.Data.Bounds.Left, p.Data.Bounds.Top, p.Data.Bounds.Width, p.Data.Bounds.Height);
 					}
 					r.Union(p.Data.Bounds);
 				}
