@@ -24,7 +24,7 @@ namespace Dorlalix.P5.Silverlight.Controls
             {
                 if (child is UIElement)
                 {
-                    ((UIElement)child).Measure(availableSize);
+                    child.Measure(availableSize);
                 }
             }
 
@@ -40,11 +40,10 @@ namespace Dorlalix.P5.Silverlight.Controls
         /// <returns>Фактический размер панели</returns>
         protected override System.Windows.Size ArrangeOverride(System.Windows.Size finalSize)
         {
-            foreach (var child in Children)
+            foreach (var element in Children)
             {
-                if (child is UIElement)
+                if (element is UIElement)
                 {
-                    var element = (UIElement)child;
                     var size = element.DesiredSize;
                     // Canvas.Left and Canvas.Top default to NaN when unset, and such a child is
                     // placed at 0.

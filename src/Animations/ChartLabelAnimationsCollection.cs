@@ -46,10 +46,10 @@ namespace Dorlalix.P5.Silverlight.Controls.Animations
       //******************************************************************
       protected override ChartAnimationBase CreateAnimation(XmlReader reader)
       {
-         ChartLabelAnimation animationBase = new ChartLabelAnimation(reader);
+         ChartLabelAnimation animation = new ChartLabelAnimation(reader);
          // Throws if Axis is null; every label animation gets the axis type of this collection.
-         animationBase.AxisType = Axis.AxisType;
-         return animationBase;
+         animation.AxisType = Axis.AxisType;
+         return animation;
       }
       //******************************************************************
 

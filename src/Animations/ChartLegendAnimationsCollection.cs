@@ -43,8 +43,7 @@ namespace Dorlalix.P5.Silverlight.Controls.Animations
       {
          // Legend animations have no axis, so the element needs nothing beyond the base
          // parameters.
-         ChartLegendAnimation animationBase = new ChartLegendAnimation(reader);
-         return animationBase;
+         return new ChartLegendAnimation(reader);
       }
       //******************************************************************
 

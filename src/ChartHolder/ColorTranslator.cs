@@ -28,7 +28,7 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
       {
          // Writes the same "#AARRGGBB" form that Parse reads, always with 9 characters, so the two
          // round-trip.
-         return String.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", (int)color.A, (int)color.R, (int)color.G, (int)color.B);
+         return String.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", color.A, color.R, color.G, color.B);
       }
 
 

@@ -137,14 +137,14 @@ namespace Dorlalix.P5.Silverlight.Controls.ChartHolder
 		{
 			if (value is double)
 			{
-				double value2 = (double)value;
+				double length = (double)value;
 				if (destinationType == typeof(string))
 				{
 					// NaN is the value ConvertFrom produces for "Auto", so it is written back as
 					// "Auto" to keep the round trip.
-					if (!NumericExtensions.IsNaN(value2))
+					if (!NumericExtensions.IsNaN(length))
 					{
-						return Convert.ToString(value2, cultureInfo);
+						return Convert.ToString(length, cultureInfo);
 					}
 
 					return "Auto";
