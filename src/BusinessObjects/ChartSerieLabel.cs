@@ -25,7 +25,7 @@ namespace Dorlalix.P5.Silverlight.Controls.BusinessObjects
             Canvas can = frameworkElement as Canvas;
             // Takes the first TextBlock child; with no TextBlock, tx is null and reading its
             // position throws.
-            TextBlock tx = can.Children.Cast<UIElement>().FirstOrDefault(x => (x is TextBlock)) as TextBlock;
+            TextBlock tx = can.Children.FirstOrDefault(x => (x is TextBlock)) as TextBlock;
             // Size is the larger of actual and declared size, with NaN read as 0. An unset Width
             // (NaN) with ActualWidth 40 gives a width of 40.
             Bounds = new Rect(Canvas.GetLeft(tx), Canvas.GetTop(tx), System.Math.Max(double.IsNaN(tx.ActualWidth) ? 0.0 : tx.ActualWidth, double.IsNaN(tx.Width) ? 0.0 : tx.Width), System.Math.Max(double.IsNaN(tx.ActualHeight) ? 0.0 : tx.ActualHeight, double.IsNaN(tx.Height) ? 0.0 : tx.Height));
